@@ -1,0 +1,16 @@
+/// <summary>
+/// The directions a camera pan can take.
+/// </summary>
+public enum PanDirection
+
+{
+
+    Up,
+
+    Down,
+
+    Left,
+
+    Right
+
+}
