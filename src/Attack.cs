@@ -107,10 +107,12 @@ public class Attack : MonoBehaviour
             SuspendInAir(_suspendDuration);
         }
 
-        // Checked after the hit is scored, so a flagged reset also drops this swing's count.
+        // Checked after the hit is scored, so a flagged reset also drops this swing's count. The
+        // flag is cleared once the combo is reset, so one hit taken resets it once.
         if(_playerHealth.resetCombo)
         {
             ResetCombo();
+            _playerHealth.resetCombo = false;
         }
     }
 

@@ -27,6 +27,30 @@ namespace Controllers
 
 
 
+        private void OnEnable()
+
+        {
+
+            _inputActions = new PlayerInputActions();
+
+            _inputActions.Gameplay.Enable();
+
+        }
+
+
+
+        private void OnDisable()
+
+        {
+
+            _inputActions.Gameplay.Disable();
+
+            _inputActions = null;
+
+        }
+
+
+
         /* Called when the player requests movement
 
         * If we need to limit the player input, e.g. 
@@ -43,7 +67,7 @@ namespace Controllers
 
         {
 
-            // Move, jump, attack, switch and air attack are all inert here; only the mouse
+            // Move, jump, attack, switch, air attack and menu are all inert here; only the mouse
             // direction is read.
             return 0;
 
@@ -75,8 +99,6 @@ namespace Controllers
 
         {
 
-            // Needs _inputActions to be created and enabled first, since this class never assigns
-            // it.
             return _inputActions.Gameplay.MouseDirection.ReadValue<Vector2>();
 
         }
@@ -92,6 +114,14 @@ namespace Controllers
         }
 
         public override bool RetrieveAirAttackInput()
+
+        {
+
+            return false;
+
+        }
+
+        public override bool RetrieveMenuInput()
 
         {
 

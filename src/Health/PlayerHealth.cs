@@ -78,7 +78,7 @@ namespace Health
 
             Debug.Log("Player Health is " + _enemyHealth.Health);
 
-            // Set on each hit; nothing in this class sets it back to false.
+            // Set on each hit; Attack clears it once it has reset the combo.
             resetCombo = true;
 
             StartCoroutine(FlashRed());
