@@ -114,7 +114,9 @@ public class CombatTests : Game
 
         Engine.Run(2.5f);
         Assert.InRange(Position("Enemy").y, 5.5f, 6.5f);
-        Engine.Run(2f);
+        Engine.Run(1f);
+        Assert.InRange(Position("Enemy").y, 5.5f, 6.5f);
+        Engine.Run(1f);
         Assert.Equal("enemy", Get<SpriteRenderer>("Enemy").sprite.name);
         Assert.True(Get<EnemyMove>("Enemy").enabled);
         Assert.True(Get<Rigidbody2D>("Enemy").linearVelocity.y < 0f);

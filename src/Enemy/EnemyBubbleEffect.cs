@@ -96,7 +96,9 @@ namespace Enemy
 
 
 
-            // Wait for the bubble duration before falling back
+            // Hang where the ascent ended for the rest of the bubble duration before falling back
+
+            _rb.linearVelocity = Vector2.zero;
 
             yield return new WaitForSeconds(bubbleDuration - ascendingTime);
 
