@@ -70,15 +70,15 @@ public class CombatTests : Game
     }
 
     [Fact]
-    public void BubblesFlyTowardTheCursor_HitScoreAndVanish()
+    public void BubbleThatMeetsAnEnemyDamagesScoresAndKnocksItBack()
     {
         int before = PlayerShoot.ComboScore;
+        var enemy = Get<EnemyHealth>("Enemy");
         Aim(3f, 0f);
         InputSystem.Press("<Mouse>/leftButton");
-        WaitUntil(() => PlayerShoot.ComboScore > before);
-        InputSystem.Release("<Mouse>/leftButton");
-        Assert.True(PlayerShoot.ComboScore - before >= 1);
-        Assert.Equal(150 - 5 * PlayerShoot.ComboCount, HealthOf(Get<EnemyHealth>("Enemy")));
+        WaitUntil(() => HealthOf(enemy) < 150);
+        Assert.Equal(145, HealthOf(enemy));
+        Assert.True(PlayerShoot.ComboScore > before);
         Assert.False(Get<EnemyMove>("Enemy").enabled);
     }
 
