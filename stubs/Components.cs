@@ -11,7 +11,7 @@ namespace UnityEngine
         public float orthographicSize = 5f;
 
         public static Camera main =>
-            Engine.objects.Where(g => g.CompareTag("MainCamera")).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+            FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 
         /// <summary>Orthographic: the screen's height spans twice the size in world units.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position)

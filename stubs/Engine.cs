@@ -75,7 +75,7 @@ namespace UnityEngine
         /// <summary>Calls Start once on each enabled behaviour that has not started, then the message.</summary>
         private static void Send(string message)
         {
-            var live = objects.SelectMany(g => g.components).OfType<Behaviour>().ToList();
+            var live = Object.FindObjectsOfType<Behaviour>();
             foreach (var b in live.Where(b => b.enabled && !b.started))
             {
                 b.started = true;
@@ -122,8 +122,7 @@ namespace UnityEngine
             {
                 case GameObject g:
                     objects.Remove(g);
-                    g.components.ForEach(c => c.destroyed = true);
-                    g.components.OfType<Collider2D>().ToList().ForEach(Physics2D.Forget);
+                    g.components.ToList().ForEach(Kill);
                     g.transform.children.ForEach(c => Kill(c.gameObject));
                     break;
                 case Component c:

@@ -16,7 +16,7 @@ namespace UnityEngine
         public bool IsTouchingLayers(int layerMask)
         {
             var own = GetComponent<Collider2D>();
-            return own != null && Physics2D.Colliders().Any(c => c != own && (layerMask & 1 << c.gameObject.layer) != 0 && Physics2D.Overlap(own, c, 0.01f));
+            return own != null && FindObjectsOfType<Collider2D>().Any(c => c != own && (layerMask & 1 << c.gameObject.layer) != 0 && Physics2D.Overlap(own, c, 0.01f));
         }
     }
 
@@ -37,8 +37,6 @@ namespace UnityEngine
         public const float Gravity = -9.81f;
         internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new();
 
-        internal static List<Collider2D> Colliders() => Engine.objects.SelectMany(g => g.components).OfType<Collider2D>().ToList();
-
         /// <summary>Boxes overlap, or come within margin of each other.</summary>
         internal static bool Overlap(Collider2D a, Collider2D b, float margin)
         {
@@ -47,7 +45,7 @@ namespace UnityEngine
         }
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
-            Colliders().FirstOrDefault(c =>
+            Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c =>
             {
                 Vector2 center = c.transform.position, half = c.Half;
                 var nearest = new Vector2(Math.Clamp(point.x, center.x - half.x, center.x + half.x), Math.Clamp(point.y, center.y - half.y, center.y + half.y));
@@ -56,9 +54,10 @@ namespace UnityEngine
 
         internal static void Simulate(float dt)
         {
-            var colliders = Colliders();
-            var ground = colliders.Where(c => !c.isTrigger && c.GetComponent<Rigidbody2D>() == null).ToList();
-            foreach (var rb in Engine.objects.SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
+            var colliders = Object.FindObjectsOfType<Collider2D>();
+            var hasBody = colliders.Select(c => c.GetComponent<Rigidbody2D>() != null).ToArray();
+            var ground = colliders.Where((c, i) => !c.isTrigger && !hasBody[i]).ToList();
+            foreach (var rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 rb.linearVelocity.y += Gravity * rb.gravityScale * dt;
                 rb.transform.position += (Vector3)(rb.linearVelocity * dt);
@@ -67,12 +66,11 @@ namespace UnityEngine
             }
 
             var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < colliders.Length; i++)
+                for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    bool body = a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null;
-                    if ((a.isTrigger || b.isTrigger) && body && Overlap(a, b, 0f)) now.Add((a, b));
+                    if ((a.isTrigger || b.isTrigger) && (hasBody[i] || hasBody[j]) && Overlap(a, b, 0f)) now.Add((a, b));
                 }
             foreach (var pair in now.Except(contacts).ToList())
             {

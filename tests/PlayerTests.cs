@@ -72,9 +72,7 @@ public class PlayerTests : Game
     public void AttackAnimationEndClearsIsAttacking()
     {
         Aim(-2f, 0f);
-        InputSystem.Press("<Mouse>/leftButton");
-        Engine.Run(0.05f);
-        InputSystem.Release("<Mouse>/leftButton");
+        Press("<Mouse>/leftButton");
         Assert.True(Get<Animator>("Hand").GetBool("isAttacking"));
         Engine.Run(0.3f);
         Assert.False(Get<Animator>("Hand").GetBool("isAttacking"));
