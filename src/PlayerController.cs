@@ -16,7 +16,7 @@ public class PlayerController : InputController
 
     /// <summary>
     /// A new PlayerInputActions is built each time the asset is enabled. OnDisable must detach the
-    /// same handlers from this same instance before dropping it.
+    /// same handlers from this same instance before disposing of it.
     /// </summary>
     private void OnEnable()
     {
@@ -50,6 +50,7 @@ public class PlayerController : InputController
 
         // RetrieveMoveInput and RetrieveMousePositionInput dereference _inputActions, so they need
         // the asset to be enabled.
+        _inputActions.Dispose();
         _inputActions = null;
     }
 

@@ -1,12 +1,18 @@
+using System;
 using UnityEngine.InputSystem;
 
 /// <summary>
 /// The game's input actions, as the Input System generates them from the input actions asset:
 /// one Gameplay map, one binding per action.
 /// </summary>
-public class PlayerInputActions
+public class PlayerInputActions : IDisposable
 {
     public GameplayActions Gameplay { get; } = new GameplayActions();
+
+    public void Dispose()
+    {
+        Gameplay.Dispose();
+    }
 
     public class GameplayActions
     {
@@ -39,6 +45,11 @@ public class PlayerInputActions
         public void Disable()
         {
             _map.Disable();
+        }
+
+        public void Dispose()
+        {
+            _map.Dispose();
         }
     }
 }

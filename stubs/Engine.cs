@@ -142,6 +142,8 @@ namespace UnityEngine
             Advance(r);
         }
 
+        internal static void StopRoutines(MonoBehaviour owner) => _routines.RemoveAll(r => r.owner == owner);
+
         private static void Advance(Routine r)
         {
             bool more = false;

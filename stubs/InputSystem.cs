@@ -48,6 +48,7 @@ namespace UnityEngine.InputSystem
 
         public void Enable() => _actions.ForEach(a => a.enabled = true);
         public void Disable() => _actions.ForEach(a => a.enabled = false);
+        public void Dispose() => _actions.ForEach(a => InputSystem.actions.Remove(a));
     }
 
     /// <summary>The devices' controls by path, as the host presses, releases and sets them.</summary>

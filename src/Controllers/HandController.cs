@@ -45,6 +45,8 @@ namespace Controllers
 
             _inputActions.Gameplay.Disable();
 
+            _inputActions.Dispose();
+
             _inputActions = null;
 
         }

@@ -45,6 +45,9 @@ namespace Enemy
 
             _enemyAttack.enabled = false;
 
+            // A new hit restarts the timer, so an older one can't end this push and stun early.
+            StopAllCoroutines();
+
             StartCoroutine(StunTimer(knockBackTime, stunTime));
 
             // Points from the player to the enemy, pushing it away; it is zero if both share a

@@ -61,6 +61,9 @@ namespace Health
 
                 SceneManager.LoadSceneAsync("StartScreen");
 
+                // One load is enough: stop checking until the start screen replaces this scene.
+                enabled = false;
+
             }
 
         }
