@@ -18,7 +18,7 @@ namespace Health
 
     {
 
-        UnitHealth _enemyHealth = new UnitHealth(200, 200);
+        UnitHealth _playerHealth = new UnitHealth(200, 200);
 
 
 
@@ -55,7 +55,7 @@ namespace Health
 
         {
 
-            if (_enemyHealth.Health <= 0)
+            if (_playerHealth.Health <= 0)
 
             {
 
@@ -77,9 +77,9 @@ namespace Health
             // The combo is cleared on every hit, whatever the damage amount.
             _comboScoreDisplay.ResetComboScore();
 
-            _enemyHealth.DamageUnit(damage);
+            _playerHealth.DamageUnit(damage);
 
-            Debug.Log("Player Health is " + _enemyHealth.Health);
+            Debug.Log("Player Health is " + _playerHealth.Health);
 
             // Set on each hit; Attack clears it once it has reset the combo.
             resetCombo = true;
