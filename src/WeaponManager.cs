@@ -23,7 +23,7 @@ public class WeaponManager : MonoBehaviour
     /// </summary>
     private bool isMeleeEquipped = false;
 
-    private bool _attaclRequested;
+    private bool _attackRequested;
     private AnimationEnd _animationEnd;
 
     private void Awake()
@@ -35,7 +35,7 @@ public class WeaponManager : MonoBehaviour
 
     private void Update()
     {
-        _attaclRequested = _controlls.input.RetrieveAttackInput();
+        _attackRequested = _controlls.input.RetrieveAttackInput();
         _switchRequested = _controlls.input.RetrieveSwitchInput();
 
     }
@@ -50,7 +50,7 @@ public class WeaponManager : MonoBehaviour
         // _switchCoolDown seconds (0.1 s by default). No switch happens while attack is held.
         if (_switchRequested
             && _timer >= _switchCoolDown
-            && !_attaclRequested)
+            && !_attackRequested)
         {
             _timer = 0f;
             SwitchWeapon();
